@@ -101,7 +101,7 @@ public class TextBreak : MonoBehaviour
         StringBuilder sb = new StringBuilder();
         //Breakpoint Function
         int final = 0;
-        bool notFound = false;
+        bool found = false;
         // If breakpoint is zero or the text is no longer than breakpoint, no output file is
         // written.
         if (strIn.Length > breakpoint && breakpoint > 0)
@@ -132,7 +132,7 @@ public class TextBreak : MonoBehaviour
                     // still counts.
                     for (int i = pNext; i > pNext - breakpoint && i < strIn.Length; i--)
                     {
-                        notFound = false;
+                        found = false;
                         if (char.IsSeparator(strIn[i]))
                         {
                             Debug.Log("SPACE AT  " + i);
@@ -144,13 +144,13 @@ public class TextBreak : MonoBehaviour
                             // line.
                             pNext = i + (paragraphOffset ? 0 : 1);
                             final = pNext;
-                            notFound = true;
+                            found = true;
                             break;
                         }
 
                     }
 
-                    if (!notFound)
+                    if (!found)
                     {
                         //Nothing there with last n characters
                         sb.Append(strIn.Skip(pNext - breakpoint).Take(breakpoint).ToArray());
