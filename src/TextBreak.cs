@@ -21,10 +21,10 @@ public class TextBreak : MonoBehaviour
         path = "file://" + input;
     }
 
-    public void SetOutput(string o)
+    public void SetOutput(string output)
     {
         Debug.Log("OutSet");
-        outputFile = o;
+        outputFile = output;
     }
 
 
@@ -69,19 +69,18 @@ public class TextBreak : MonoBehaviour
     public static bool WriteLine(string output, string data)
     {
         Debug.Log("Retriveing");
-        bool bw = false;
+        bool written = false;
         try
         {
             File.WriteAllText(output, data);
-            bw = true;
+            written = true;
         }
         catch (Exception e)
         {
-            string s = "File Write Error\n" + e.Message;
-            bw = false;
-            Debug.LogError(s);
+            written = false;
+            Debug.LogError("File Write Error\n" + e.Message);
         }
-        return bw;
+        return written;
     }
 
 
